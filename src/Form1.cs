@@ -6,6 +6,7 @@ using System.Net;
 using System.Xml;
 using System.Web;
 using System.Threading;
+using System.Globalization;
 
 namespace WebCamTimeLapse
 {
@@ -64,8 +65,13 @@ namespace WebCamTimeLapse
 			frmAdd f = new frmAdd();
 			if (f.ShowDialog() == DialogResult.OK)
 			{
-				// int.Parse throws if the interval text is not a whole number.
-				this.capture.Add(f.Description, f.URL, int.Parse(f.Interval), f.LocalDirectory);
+				int interval;
+				if (!int.TryParse(f.Interval, out interval))
+				{
+					MessageBox.Show("The interval must be a whole number of minutes.", "Error Adding Web Cam", MessageBoxButtons.OK, MessageBoxIcon.Error);
+					return;
+				}
+				this.capture.Add(f.Description, f.URL, interval, f.LocalDirectory);
 				RefreshList();
 			}
 
@@ -97,6 +103,8 @@ namespace WebCamTimeLapse
 
 		private void Form1_FormClosing(object sender, FormClosingEventArgs e)
 		{
+			// Downloads still running must not report to a form that is gone.
+			capture.ImageCaptureEvent -= new ImageCaptureHandler(this.ImageCapturedEventHandler);
 			this.capture.CloseApp();
 		}
 	}
@@ -152,14 +160,14 @@ namespace WebCamTimeLapse
 		public void Add(string name, string url, int interval, string localDir)
 		{
 			WebCam wc = new WebCam(name, url, interval, localDir);
-			webCams.Add(wc);
+			lock (webCams) webCams.Add(wc);
 
 			SaveSetup();
 		}
 
 		public void RemoveAt(int index)
 		{
-			webCams.RemoveAt(index);
+			lock (webCams) webCams.RemoveAt(index);
 
 			SaveSetup();
 		}
@@ -175,7 +183,10 @@ namespace WebCamTimeLapse
 
 		public void Tick()
 		{
-			foreach (WebCam wc in webCams)
+			// Tick runs on its own thread while the form adds and removes cams, so it walks a copy.
+			List<WebCam> cams;
+			lock (webCams) cams = new List<WebCam>(webCams);
+			foreach (WebCam wc in cams)
 			{
 				// A new camera starts with LastCapture in 1970, so it is due on the first tick
 				// after it is added.
@@ -243,10 +254,11 @@ namespace WebCamTimeLapse
 
 		protected void OnCapture(string name, string filename)
 		{
-			if (ImageCaptureEvent != null)
+			ImageCaptureHandler handler = ImageCaptureEvent;
+			if (handler != null)
 			{
 				string message = String.Format("{0}: {1} - {2}", DateTime.Now.ToString(), name, filename);
-				ImageCaptureEvent(message);
+				handler(message);
 			}
 		}
 
@@ -261,7 +273,7 @@ namespace WebCamTimeLapse
 				node.AppendChild(CreateNode(xmlDoc, "name", wc.Name));
 				node.AppendChild(CreateNode(xmlDoc, "interval", wc.Interval.ToString()));
 				node.AppendChild(CreateNode(xmlDoc, "localdirectory", wc.LocalDirectory));
-				node.AppendChild(CreateNode(xmlDoc, "lastcapture", wc.LastCapture.ToString()));
+				node.AppendChild(CreateNode(xmlDoc, "lastcapture", wc.LastCapture.ToString(CultureInfo.InvariantCulture)));
 				node.AppendChild(CreateNode(xmlDoc, "url", wc.URL));
 
 				xmlDoc.DocumentElement.AppendChild(node);
@@ -297,10 +309,13 @@ namespace WebCamTimeLapse
 					string url = GetSettingsValue(node, "url");
 					string lastCapture = GetSettingsValue(node, "lastcapture");
 
-					// A missing child element or an unparsable interval or date throws here and
-					// stops the constructor.
-					WebCam wc = new WebCam(name, url, int.Parse(interval), localDir);
-					wc.LastCapture = DateTime.Parse(lastCapture);
+					// A cam whose interval does not parse is skipped; a date that does not parse
+					// leaves the cam due at once. A missing child element still throws.
+					int minutes;
+					DateTime last;
+					if (!int.TryParse(interval, out minutes)) continue;
+					WebCam wc = new WebCam(name, url, minutes, localDir);
+					if (DateTime.TryParse(lastCapture, CultureInfo.InvariantCulture, DateTimeStyles.None, out last)) wc.LastCapture = last;
 
 					webCams.Add(wc);
 				}

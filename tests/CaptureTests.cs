@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -87,16 +88,20 @@ namespace WebCamTimeLapse.Tests
 			Assert.True(captured.Wait(10000), "no capture event");
 		}
 
-		[Fact]
-		public void Start_ListsSavedCams()
+		static string CamXml(string name, string interval, string lastCapture)
 		{
-			string lastCapture = new DateTime(2020, 1, 1).ToString();
-			File.WriteAllText("usersettings.xml", "<cams>" +
-				"<cam><name>Front</name><interval>5</interval><localdirectory>a</localdirectory><lastcapture>" + lastCapture + "</lastcapture><url>http://127.0.0.1/a.jpg</url></cam>" +
-				"<cam><name>Back</name><interval>10</interval><localdirectory>b</localdirectory><lastcapture>" + lastCapture + "</lastcapture><url>http://127.0.0.1/b.jpg</url></cam>" +
-				"</cams>");
+			return "<cam><name>" + name + "</name><interval>" + interval + "</interval><localdirectory>" + name +
+				"</localdirectory><lastcapture>" + lastCapture + "</lastcapture><url>http://127.0.0.1/a.jpg</url></cam>";
+		}
 
-			Assert.Equal(new[] { "Front", "Back" }, new Capture().GetCamNames());
+		[Fact]
+		public void Start_ListsSavedCams_AndSkipsOnlyDamagedIntervals()
+		{
+			string lastCapture = new DateTime(2020, 1, 1).ToString(CultureInfo.InvariantCulture);
+			File.WriteAllText("usersettings.xml", "<cams>" + CamXml("Front", "5", lastCapture) + CamXml("Back", "10", lastCapture) +
+				CamXml("Side", "5", "2020-01-0") + CamXml("Roof", "5 min", lastCapture) + "</cams>");
+
+			Assert.Equal(new[] { "Front", "Back", "Side" }, new Capture().GetCamNames());
 		}
 
 		[Fact]
@@ -166,8 +171,32 @@ namespace WebCamTimeLapse.Tests
 			Assert.False(Directory.Exists(Path.Combine(directory, "door")));
 			XmlDocument xmlDoc = new XmlDocument();
 			xmlDoc.Load("usersettings.xml");
-			DateTime lastCapture = DateTime.Parse(xmlDoc.SelectSingleNode("/cams/cam/lastcapture").InnerText);
+			DateTime lastCapture = DateTime.Parse(xmlDoc.SelectSingleNode("/cams/cam/lastcapture").InnerText, CultureInfo.InvariantCulture);
 			Assert.True(lastCapture > DateTime.Now.AddMinutes(-1));
+		}
+
+		[Fact]
+		public void Tick_WhileCamsAreRemoved_DoesNotThrow()
+		{
+			string lastCapture = DateTime.Now.AddDays(1).ToString(CultureInfo.InvariantCulture);
+			string xml = "<cams>";
+			for (int i = 0; i < 2000; i++) xml += CamXml("Cam" + i, "5", lastCapture);
+			File.WriteAllText("usersettings.xml", xml + "</cams>");
+			Capture capture = new Capture();
+			Exception error = null;
+			bool removing = true;
+			Thread ticking = new Thread(() =>
+			{
+				try { while (Volatile.Read(ref removing)) capture.Tick(); }
+				catch (Exception ex) { error = ex; }
+			});
+			ticking.Start();
+
+			for (int i = 0; i < 20; i++) capture.RemoveAt(0);
+			Volatile.Write(ref removing, false);
+			ticking.Join();
+
+			Assert.Null(error);
 		}
 
 		[Fact]
@@ -183,6 +212,23 @@ namespace WebCamTimeLapse.Tests
 			NewCapture().Tick();
 
 			Assert.False(captured.Wait(1000), "reloaded cam was captured again");
+			Assert.Single(requests);
+
+			// Saved under one regional setting and read under another.
+			CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+			try
+			{
+				Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+				capture.CloseApp();
+				Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+				NewCapture().Tick();
+			}
+			finally
+			{
+				Thread.CurrentThread.CurrentCulture = culture;
+			}
+
+			Assert.False(captured.Wait(1000), "cam reloaded under another culture was captured again");
 			Assert.Single(requests);
 		}
 	}
